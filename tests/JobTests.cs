@@ -65,7 +65,12 @@ public class JobTests
         game.Hit(5);
         Assert.Equal("5", Find<BoxControl>().Level_txt.Txt.text);
         Assert.Equal(5, PlayerPrefs.GetInt("BestLevel"));
-        Assert.Equal(20, Find<BoxControl>().Box_List.Count);
+        BoxControl boxes = Find<BoxControl>();
+        Assert.Equal(20, boxes.Box_List.Count);
+        for (int i = 0; i < boxes.Box_List.Count; i++)
+        {
+            Assert.Equal(boxes.FloorHeight + i * boxes.BoxHeight, boxes.Box_List[i].transform.position.y, 3);
+        }
     }
 
     [Fact]
@@ -201,6 +206,7 @@ public class JobTests
         game.Do("click RemoveAds");
         Assert.Equal(1, PlayerPrefs.GetInt("Remove_Ads"));
         Assert.Contains("[Analytics] RemoveAds", game.Output.ToString());
+        Assert.Contains("[Mobile Ads] banner destroyed", game.Output.ToString());
         game.Restart();
         Assert.Equal(-80, GameObject.Find("Setup").GetComponent<RectTransform>().anchoredPosition.y);
     }
@@ -214,7 +220,9 @@ public class JobTests
         game.Do("send MobPowerManager onNativeAdLoaded {\"objects\":[{\"title\":\"Ad title\",\"appDesc\":\"Ad text\",\"iconUrl\":\"http://ads.invalid/i.png\",\"index\":\"7\"}]}");
         Assert.Equal("Ad title", Text("NativeTitle"));
         Assert.Equal("Ad text", Text("NativeText"));
-        Assert.Contains("[Java] MobPowerNaitve.registerView(0, 0, 1080, 225, 7)", game.Output.ToString());
+        string output = game.Output.ToString();
+        Assert.Contains("[Java] MobPowerNaitve.registerView(0, 0, 1080, 225, 7)", output);
+        Assert.Equal("[Mobile Ads] banner hidden", output.Split('\n').Last(line => line.StartsWith("[Mobile Ads] banner")));
     }
 
     [Fact]

@@ -110,18 +110,16 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    /// <summary>Keeps whether it is shown, hidden or destroyed.</summary>
+    /// <summary>Prints when it is shown, hidden or destroyed.</summary>
     public class BannerView
     {
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
         }
 
-        public string State { get; private set; } = "created";
-
-        public void LoadAd(AdRequest request) => State = "shown";
-        public void Show() => State = "shown";
-        public void Hide() => State = "hidden";
-        public void Destroy() => State = "destroyed";
+        public void LoadAd(AdRequest request) => Show();
+        public void Show() => Debug.Log("[Mobile Ads] banner shown");
+        public void Hide() => Debug.Log("[Mobile Ads] banner hidden");
+        public void Destroy() => Debug.Log("[Mobile Ads] banner destroyed");
     }
 }
