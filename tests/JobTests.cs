@@ -131,10 +131,18 @@ public class JobTests
     {
         using var game = new Game(true);
         game.Do("click Story", "wait 3.2");
+        bool endSeen = false;
         for (int i = 0; i < 4000 && World.SceneName == "StartStory"; i++)
         {
+            if (Find<BoxControl>().IsOver)
+            {
+                endSeen = true;
+                Assert.Equal(600, Find<BoxControl>().Box_List.Single(b => b.Type == 4).ID);
+                Assert.All(Find<BoxControl>().Box_List.Where(b => b.ID > 600), b => Assert.False(b.gameObject.activeSelf));
+            }
             game.Do(Find<PlayerControl>()?.enabled == true || Shown("Dialog") ? "tap left" : "wait 0.5");
         }
+        Assert.True(endSeen);
         Assert.Equal("end", World.SceneName);
         Assert.Contains("盔甲改變:4", game.Output.ToString());
         Assert.Contains("[Analytics] StoryOver", game.Output.ToString());
