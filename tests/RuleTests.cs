@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 using static Game;
 
@@ -109,7 +110,8 @@ public class RuleTests
         game.Do("wait 0.5");
         Assert.True(rewarded);
 
-        PlayerPrefs.SetInt("Remove_Ads", 1);
+        UnityPurchasing.MakeNextPurchasePaid();
+        game.Do("click Setup", "click RemoveAds");
         bool free = false;
         ads.ShowRewardedAd(() => free = true);
         Assert.True(free);
