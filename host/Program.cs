@@ -21,7 +21,6 @@ public static class Program
         while ((line = Console.ReadLine()) != null && Command(line))
         {
         }
-        PlayerPrefs.Save();
     }
 
     /// <summary>A fresh world at the Logo scene.</summary>

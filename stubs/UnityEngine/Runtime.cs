@@ -75,7 +75,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save() => File.WriteAllLines(FilePath, Values.Select(p => p.Key + "=" + p.Value));
+        static void Save() => File.WriteAllLines(FilePath, Values.Select(p => p.Key + "=" + p.Value));
 
         internal static void Reload() => values = null;
     }
