@@ -26,7 +26,7 @@ public class AdsClass : MonoBehaviour
 
     public virtual void Init()
     {
-        VideoId = Android_AdId;
+        VideoId = Application.platform == RuntimePlatform.IPhonePlayer ? Ios_AdId : Android_AdId;
     }
 
     public virtual bool GetAdsReady()

@@ -92,9 +92,9 @@ public class BGMControl : MonoBehaviour
     {
         if (Audio_Source.clip != null)
         {
-            // A clip already playing under the same name is left alone. The component is still
-            // re-enabled, which is harmless while FadeStatus is 0.
-            if (Audio_Source.clip.name != _str)
+            // A clip already playing under the same name is left alone, unless it was faded out.
+            // The component is still re-enabled, which is harmless while FadeStatus is 0.
+            if (Audio_Source.clip.name != _str || FadeStatus == 3)
             {
                 FadeStatus = 1;
                 TempClip = GetClip(_str);

@@ -108,10 +108,10 @@ public class Dialog : DialogClass {
 	public override void Skip()
 	{
 		//假如索引最大 就結束
-		if (Index >= StoryList.Count - 1)
+		if (Index >= StoryList.Count - 1 && Str_Index >= Target_Str.Length)
 		{
-			// The end check runs before the typing check, so a click on the last entry closes the
-			// story even while its text is still being typed.
+			// The last entry closes the story only once its text is complete; a click while it is
+			// still being typed completes it first.
 			print("劇情已結束");
 			Player.SetSkin(Box_Control.PlayerLevel);
 			m_Magician.FadeOut();

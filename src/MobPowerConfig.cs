@@ -25,14 +25,13 @@ public class MobPowerConfig  {
     {
         if (isInit == true)
             return;
-        // The flag is set before the Java call, so a failed initialization is never retried.
-        isInit = true;
-
         try
         {
             // appId is logged; apiKey is not.
             Debug.Log("initialMPSDK..." + appId);
             _staticObject.CallStatic("initAppliction", appId, apiKey);
+            // Set only once the Java call returns, so a failed initialization can be tried again.
+            isInit = true;
         }
         catch (Exception ex)
         {
@@ -60,7 +59,7 @@ public class MobPowerConfig  {
     /// <param name="level"></param>
     public static void setUploadDataLevel(int level)
     {
-        // This reaches Java only before initialMPSDK; after that it returns without effect.
+        // This reaches Java only before initialMPSDK succeeds; after that it returns without effect.
         if (isInit == true)
             return;
         try

@@ -24,9 +24,9 @@ public class MobPowerNativeObj : MonoBehaviour {
 
     public void Update() {
         Timer += Time.deltaTime;
-        // Requests a fresh ad after 90 seconds of frame time. Resetting to 0 drops any overshoot
-        // past 90.
-        if (Timer >= 90) {
+        // Requests a fresh ad after 90 seconds of frame time, unless ads were removed. Resetting to
+        // 0 drops any overshoot past 90.
+        if (Timer >= 90 && PlayerPrefs.GetInt("Remove_Ads") == 0) {
             Timer = 0;
             loadNative();
         }
@@ -150,7 +150,13 @@ public class MobPowerNativeObj : MonoBehaviour {
             WWW www = new WWW(url);
             yield return www;
             www.LoadImageIntoTexture(texture);
+            www.Dispose();
             if (texture) {
+                // The previous icon is released before it is replaced.
+                if (IconImage) {
+                    Destroy(IconImage.texture);
+                    Destroy(IconImage);
+                }
                 print("圖片大小：" + texture.width + "_" + texture.height);
                 IconImage = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
                 OnImageLoaded(IconImage);
@@ -167,6 +173,7 @@ public class MobPowerNativeObj : MonoBehaviour {
             WWW www = new WWW(url);
             yield return www;
             www.LoadImageIntoTexture(texture);
+            www.Dispose();
             if (texture) {
                 CoverImage = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             }
@@ -175,6 +182,13 @@ public class MobPowerNativeObj : MonoBehaviour {
 
     #region 廣告監聽事件
     public void AddNativeEvent() {
+        // Removed first, so a second Init (from Reset) leaves each handler subscribed once.
+        MobPowerManager.onNativeAdLoadedEvent -= onNativeAdLoadedEvent;
+        MobPowerManager.onNativeLoadErrorEvent -= onNativeLoadErrorEvent;
+        MobPowerManager.onNativeAdfilledEvent -= onNativeAdfilledEvent;
+        MobPowerManager.onNativeAdClickedEvent -= onNativeAdClickedEvent;
+        MobPowerManager.onNativeAdClickStartEvent -= onNativeAdClickStartEvent;
+        MobPowerManager.onNativeAdClickEndEvent -= onNativeAdClickEndEvent;
         MobPowerManager.onNativeAdLoadedEvent += onNativeAdLoadedEvent;          //廣告請求成功
         MobPowerManager.onNativeLoadErrorEvent += onNativeLoadErrorEvent;      //當載入廣告失敗
         MobPowerManager.onNativeAdfilledEvent += onNativeAdfilledEvent;            //當廣告被填補時

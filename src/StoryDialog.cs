@@ -67,9 +67,10 @@ public class StoryDialog : DialogClass
     public override void Skip()
     {
         //如果Index放大於StoryList的數量 表示劇情結束
-        if(Index >= StoryList.Count - 1)
+        if(Index >= StoryList.Count - 1 && Str_Index >= Target_Str.Length)
         {
-           // Count - 1 is the last entry, so a Skip on it hides the text instead of advancing.
+           // Count - 1 is the last entry, so a Skip on it, once its line is complete, hides the
+           // text instead of advancing.
            // With an empty list this is -1 and Skip always returns here.
            print("劇情已結束");
            Txt.gameObject.SetActive(false);

@@ -52,8 +52,9 @@ public class UnityAds : AdsClass
 
         if (Advertisement.IsReady("rewardedVideo"))
         {
-            // Listeners are not cleared before adding, so an action left over from a skipped or
-            // failed show also fires on the next reward.
+            // Listeners are cleared before adding, so an action left over from a skipped or failed
+            // show cannot fire on the next reward.
+            Unity_Event.RemoveAllListeners();
             if (_Action != null)
                 Unity_Event.AddListener(_Action);
             // A stored Remove_Ads value of 1 or more skips the video and grants the reward

@@ -23,6 +23,7 @@ public class logo_fade : MonoBehaviour
         timer += Time.deltaTime * speed;
 
         if (timer >= 1) {
+            img.color = endcolor;
             this.enabled = false;
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -30,6 +31,11 @@ public sealed class Game : IDisposable
     public void Restart(bool invincible = false)
     {
         PlayerPrefs.FilePath = prefs;
+        // As in a new process, the SDK's static events keep no handler from an earlier world.
+        foreach (FieldInfo handlers in typeof(MobPowerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+        {
+            handlers.SetValue(null, null);
+        }
         Program.Start(invincible, 7);
         Do("wait 6");
     }

@@ -166,6 +166,8 @@ public class JobTests
         {
             game.Do("click Skip");
         }
+        Assert.Equal(Find<StoryDialog>().Target_Str, Find<StoryDialog>().Txt.text);
+        game.Do("click Skip");
         Assert.False(Shown("StoryText"));
     }
 
@@ -181,6 +183,12 @@ public class JobTests
         Assert.InRange(music.volume, 0.01f, 0.9f);
         game.Do("wait 1");
         Assert.Equal("Game", music.clip.name);
+        Assert.True(music.isPlaying && music.volume > 0.99f);
+        Find<BGMControl>().FadeOut();
+        game.Do("wait 1");
+        Assert.False(music.isPlaying);
+        Find<BGMControl>().SetBGM("Game");
+        game.Do("wait 1.5");
         Assert.True(music.isPlaying && music.volume > 0.99f);
         game.Do("wait 2", "click Pause", "click Music");
         Assert.True(music.mute);
@@ -217,19 +225,22 @@ public class JobTests
         Assert.Contains("[Mobile Ads] banner destroyed", game.Output.ToString());
         game.Restart();
         Assert.Equal(-80, GameObject.Find("Setup").GetComponent<RectTransform>().anchoredPosition.y);
+        game.Do("wait 91");
+        Assert.DoesNotContain("MobPowerNaitve.loadAd", game.Output.ToString());
     }
 
     [Fact]
     public void MobPowerNativeAdIsShownFromItsMessages()
     {
         using var game = new Game();
+        Find<MobPowerNativeObj>().Reset();
         game.Do("send MobPowerManager onSDKInitSuccessed {}", "wait 0.1");
         Assert.Contains("[Java] MobPowerNaitve.loadAd()", game.Output.ToString());
         game.Do("send MobPowerManager onNativeAdLoaded {\"objects\":[{\"title\":\"Ad title\",\"appDesc\":\"Ad text\",\"iconUrl\":\"http://ads.invalid/i.png\",\"index\":\"7\"}]}");
         Assert.Equal("Ad title", Text("NativeTitle"));
         Assert.Equal("Ad text", Text("NativeText"));
         string output = game.Output.ToString();
-        Assert.Contains("[Java] MobPowerNaitve.registerView(0, 0, 1080, 225, 7)", output);
+        Assert.Single(output.Split('\n'), line => line.StartsWith("[Java] MobPowerNaitve.registerView(0, 0, 1080, 225, 7)"));
         Assert.Equal("[Mobile Ads] banner hidden", output.Split('\n').Last(line => line.StartsWith("[Mobile Ads] banner")));
     }
 

@@ -82,6 +82,8 @@ public class RuleTests
         Assert.Equal("一二三四五六七八\n九", dialog.Target_Str);
         Assert.False(Shown("NextPoint"));
         game.Do("tap left");
+        Assert.Equal(dialog.Target_Str, dialog.Txt.text);
+        game.Do("tap left");
         Assert.False(Shown("Dialog"));
         Assert.True(Shown("Evolution"));
     }

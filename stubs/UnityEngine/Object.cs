@@ -22,6 +22,8 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original) => World.Clone(original);
 
+        public static void Destroy(Object obj) => obj.destroyed = true;
+
         public static void DontDestroyOnLoad(Object target) =>
             ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
 

@@ -121,7 +121,7 @@ namespace UnityEngine
     }
 
     /// <summary>Reads a local file; any other address fails, as with no network.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         readonly byte[] bytes;
 
@@ -134,6 +134,10 @@ namespace UnityEngine
         public void LoadImageIntoTexture(Texture2D texture)
         {
             if (bytes != null) texture.LoadImage(bytes);
+        }
+
+        public void Dispose()
+        {
         }
     }
 
