@@ -46,8 +46,8 @@ public class HurtEffect : MonoBehaviour {
 			Value = Mathf.Lerp(0.5f, 1, Timer);
 			//渲染器的圖像亮度
 			r.material.SetFloat("_Brightness", Value);
-			// Each frame jumps to a new random offset within radius quake. Line 626 recenters it
-			// once the timer runs out.
+			// Each frame jumps to a new random offset within radius quake. The else branch below
+			// recenters it once the timer runs out.
 			transform.localPosition = Random.insideUnitSphere * quake;
 
 		}
