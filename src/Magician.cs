@@ -82,7 +82,7 @@ public class Magician : MonoBehaviour {
 		Image.sprite = Image_Arr[Box_Control.PlayerLevel];
 		StartColor = new Color(1, 1, 1, 0);
 		EndColor = new Color(1, 1, 1, 1);
-		transform.position = new Vector3(0, -3.05f, -1);
+		transform.position = StartPos;
 		gameObject.SetActive(true);
 	}
 
