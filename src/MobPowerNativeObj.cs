@@ -51,14 +51,14 @@ public class MobPowerNativeObj : MonoBehaviour {
     public void SetClickRange() {
         // Scale factors against a 720x1280 reference layout. On a 1080x1920 screen both are 1.5,
         // so width 720 becomes 1080 and Height 150 becomes 225.
-        float _ex = (float)Screen.width / original_width;
-        float _ey = (float)Screen.height / original_Height;
+        float _ex = Screen.width / original_width;
+        float _ey = Screen.height / original_Height;
 
         // 更新座標位置
-        Ad_Width = (float)width * _ex;
-        Ad_Height = (float)Height * _ey;
-        Ad_PosX = (float)(PosX) * _ex;
-        Ad_PosY = (float)(PosY) * _ey;
+        Ad_Width = width * _ex;
+        Ad_Height = Height * _ey;
+        Ad_PosX = PosX * _ex;
+        Ad_PosY = PosY * _ey;
     }
 
     IEnumerator WaitFillNativeAd() {
