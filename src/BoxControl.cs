@@ -109,7 +109,7 @@ public class BoxControl : MonoBehaviour
         {
             Vector3 Pos = new Vector3(0, Num * BoxHeight + FloorHeight, 0);
 
-            BoxClass box = GetBox(); ;
+            BoxClass box = GetBox();
             if (i == 0)
             {
                 box.SetBox(0);
@@ -138,7 +138,7 @@ public class BoxControl : MonoBehaviour
         {
             if (Box_List[i].gameObject.activeSelf == false)
             {
-                box = (Box_List[i]);
+                box = Box_List[i];
                 break;
             }
         }
@@ -173,9 +173,8 @@ public class BoxControl : MonoBehaviour
         );
         for (int i = 0; i < Box_List.Count; ++i)
         {
-            int a = i;
             Box_List[i].Index = i;
-            Box_List[i].gameObject.name = "Box_" + a;
+            Box_List[i].gameObject.name = "Box_" + i;
 
             if (i == 0)
             {

@@ -31,7 +31,7 @@ public class BoxEffectControl : MonoBehaviour
             // No break here, so the last inactive effect is reused.
             if (BoxEffect_List[i].gameObject.activeSelf == false)
             {
-                box = (BoxEffect_List[i]);
+                box = BoxEffect_List[i];
             }
         }
         if (box == null)
