@@ -32,7 +32,7 @@ public class BoxControl : MonoBehaviour
     Vector3 StartPos;
     Vector3 EndPos;
     SEControl SE_Control;
-    int TempType;
+    int LastSideType;
     /// <summary>
     /// Story lock thresholds by box ID. The last, very large entry ends the story. BoxLevel indexes
     /// this array.
@@ -257,7 +257,7 @@ public class BoxControl : MonoBehaviour
     {
         if (_Box.LastBox.Type != 0)
         {
-            TempType = _Box.LastBox.Type;
+            LastSideType = _Box.LastBox.Type;
             if (_Box.LastBox.Type != _Box.Type)
             {
                 _Box.SetBox(0);
@@ -271,7 +271,7 @@ public class BoxControl : MonoBehaviour
                 return;
             }
 
-            int Type = TempType == 1 ? 2 : 1;
+            int Type = LastSideType == 1 ? 2 : 1;
             _Box.SetBox(Type);
         }
     }
@@ -364,10 +364,8 @@ public class BoxControl : MonoBehaviour
         Target_List.Clear();
         NextBox = null;
         LastBox = null;
-        int TempIndex = Target.Index;
-        int TempType = Target.Type;
-        NextTest(TempIndex, TempType);
-        LastTest(TempIndex, TempType);
+        NextTest(Target.Index, Target.Type);
+        LastTest(Target.Index, Target.Type);
 
         print("Target_List.count:" + Target_List.Count);
         if (Target_List.Count > 1)
@@ -396,10 +394,8 @@ public class BoxControl : MonoBehaviour
         Target_List.Clear();
         NextBox = null;
         LastBox = null;
-        int TempIndex = Target.Index;
-        int TempType = Target.Type;
-        NextTest(TempIndex, TempType);
-        LastTest(TempIndex, TempType);
+        NextTest(Target.Index, Target.Type);
+        LastTest(Target.Index, Target.Type);
 
         print("Target_List.count:" + Target_List.Count);
         // Target_List excludes the target itself, so "> 1" needs at least two matching neighbours.
