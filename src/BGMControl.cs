@@ -72,11 +72,7 @@ public class BGMControl : MonoBehaviour
         // on by default.
         Status = PlayerPrefs.GetInt("BGM_Stuats");
 
-        bool BOOL = false;
-        if (Status == 0)
-            BOOL = true;
-
-        MuteSetting(BOOL);
+        MuteSetting(Status == 0);
     }
     public void MuteSetting(bool _bool)
     {

@@ -86,8 +86,7 @@ public class GameOver : MonoBehaviour {
 		}
 		// The revive button appears only when reward ads are available and IsFirst is false.
 		// Showing it sets IsFirst, so each play offers at most one revive.
-		bool Temp = Ads_Control.GetRewardAds();
-		if (!Temp)
+		if (!Ads_Control.GetRewardAds())
 		{
 			IsFirst = true;
 		}

@@ -41,8 +41,7 @@ public class UnityAds : AdsClass
     public override bool GetAdsReady()
     {
 
-        bool IsReady = Advertisement.IsReady("rewardedVideo");
-        return IsReady;
+        return Advertisement.IsReady("rewardedVideo");
     }
     /// <summary>
     /// Does nothing, not even registering the action, when no ad is ready.
