@@ -170,24 +170,24 @@ public class Dialog : DialogClass {
 		//目前字串 歸零
 		Currnet_Str = string.Empty;
 		//字串轉換
-		string Temp = string.Empty;
-		// Temp2 holds only the current row, so its UTF-8 size decides the wrap. A newline follows
+		string Wrapped_Str = string.Empty;
+		// Row_Str holds only the current row, so its UTF-8 size decides the wrap. A newline follows
 		// the character that brings it to 24 bytes or more: every 24 ASCII characters, or every 8
 		// three-byte characters.
-		string Temp2 = string.Empty;
+		string Row_Str = string.Empty;
 		Target_Str = StoryList[Index].Info;
 		for (int i = 0; i < Target_Str.Length; i++)
 		{
-			Temp += Target_Str[i];
-			Temp2 += Target_Str[i];
-			byte[] Temp3 = System.Text.Encoding.UTF8.GetBytes(Temp2);
-			if (Temp3.Length >= 24)
+			Wrapped_Str += Target_Str[i];
+			Row_Str += Target_Str[i];
+			byte[] Row_Bytes = System.Text.Encoding.UTF8.GetBytes(Row_Str);
+			if (Row_Bytes.Length >= 24)
 			{
-				Temp += "\n";
-				Temp2 = string.Empty;
+				Wrapped_Str += "\n";
+				Row_Str = string.Empty;
 			}
 		}
 		// From here on, typing and Skip use the wrapped text, including the inserted newlines.
-		Target_Str = Temp;
+		Target_Str = Wrapped_Str;
 	}
 } 

@@ -108,30 +108,30 @@ public class StoryDialog : DialogClass
     private void GetNextStory()
     {
         Currnet_Str = string.Empty;
-        string Str = string.Empty;
-        string EncodingToStr =string.Empty;
+        string Wrapped_Str = string.Empty;
+        string Row_Str =string.Empty;
 
         // _Index must lie within StoryList, or the indexer throws.
         Target_Str = StoryList[Index].Info;
 
-        for(int Target_StrArea = 0; Target_StrArea < Target_Str.Length; Target_StrArea++)
+        for(int i = 0; i < Target_Str.Length; i++)
         {
-            Str += Target_Str[Target_StrArea];
-            EncodingToStr += Target_Str[Target_StrArea];
-            byte[] Byte = Encoding.UTF8.GetBytes(EncodingToStr);
+            Wrapped_Str += Target_Str[i];
+            Row_Str += Target_Str[i];
+            byte[] Row_Bytes = Encoding.UTF8.GetBytes(Row_Str);
 
             //超過36個字符
-            if(Byte.Length >= 36)
+            if(Row_Bytes.Length >= 36)
             {
                 // The wrap counts bytes, not characters. A CJK character is 3 bytes, so 12 of them
                 // (36 bytes) fill a line, against 36 ASCII letters. The newline goes after the
                 // character that reaches 36.
-                Str += "\n";
-                EncodingToStr = string.Empty;
+                Wrapped_Str += "\n";
+                Row_Str = string.Empty;
             }
         }
 
-        Target_Str = Str;
+        Target_Str = Wrapped_Str;
     }
     #endregion
 }
