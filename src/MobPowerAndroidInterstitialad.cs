@@ -14,7 +14,7 @@ public class MobPowerAndroidInterstitialad {
         {
             if (Application.platform != RuntimePlatform.Android)
                 return;
-            _componentadPlugin = new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.MobPowerInterstitialad", adUnitId);
+            _interstitialPlugin = new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.MobPowerInterstitialad", adUnitId);
         }
         catch (Exception ex)
         {
@@ -33,7 +33,7 @@ public class MobPowerAndroidInterstitialad {
                 return;
             Debug.Log("preLoadInterstitialad....");
             // The request goes to Java as fill. Readiness is read later through isAdReady.
-            _componentadPlugin.Call("fill");
+            _interstitialPlugin.Call("fill");
         }
         catch (Exception ex)
         {
@@ -51,7 +51,7 @@ public class MobPowerAndroidInterstitialad {
             if (Application.platform != RuntimePlatform.Android)
                 return;
             // type is forwarded unchanged.
-            _componentadPlugin.Call("show", type);
+            _interstitialPlugin.Call("show", type);
         }
         catch (Exception ex)
         {
@@ -70,7 +70,7 @@ public class MobPowerAndroidInterstitialad {
                 return false;
             // Returns false off Android or when the Java call throws. The adUnitId parameter is
             // not used.
-            return _componentadPlugin.Call<bool>("isFilled");
+            return _interstitialPlugin.Call<bool>("isFilled");
         }
         catch (Exception ex)
         {
@@ -81,5 +81,5 @@ public class MobPowerAndroidInterstitialad {
     /// <summary>
     /// JAVA 物件
     /// </summary>
-    private readonly AndroidJavaObject _componentadPlugin;
+    private readonly AndroidJavaObject _interstitialPlugin;
 }

@@ -9,7 +9,7 @@ public class MobPowerAndroidNative {
                 return;
             // Both adUnitId and number go to the Java constructor. Off Android the plugin stays
             // null.
-            _appWallPlugin = new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.MobPowerNaitve", adUnitId, number);
+            _nativePlugin = new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.MobPowerNaitve", adUnitId, number);
         }
         catch (Exception ex)
         {
@@ -26,7 +26,7 @@ public class MobPowerAndroidNative {
         {
             // There is no platform check here. Off Android the call on the null plugin throws and
             // is only logged.
-            _appWallPlugin.Call("fillAd");
+            _nativePlugin.Call("fillAd");
         }
         catch (Exception ex)
         {
@@ -43,7 +43,7 @@ public class MobPowerAndroidNative {
         {
             if (Application.platform != RuntimePlatform.Android)
                 return;
-            _appWallPlugin.Call("loadAd");
+            _nativePlugin.Call("loadAd");
         }
         catch (Exception ex)
         {
@@ -67,7 +67,7 @@ public class MobPowerAndroidNative {
                 return;
             // Position and size go to Java as integers. index_campain is the key later passed to
             // unRegisterView.
-            _appWallPlugin.Call("registerView", left, top, width, height, index_campain);
+            _nativePlugin.Call("registerView", left, top, width, height, index_campain);
         }
         catch (Exception ex)
         {
@@ -82,13 +82,13 @@ public class MobPowerAndroidNative {
             if (Application.platform != RuntimePlatform.Android)
                 return;
             // Use the same index_campain string that was passed to registerView.
-            _appWallPlugin.Call("unRegisterView", index_campain);
+            _nativePlugin.Call("unRegisterView", index_campain);
         }
         catch (Exception ex)
         {
             Console.WriteLine("Exception caught: {0}", ex);
         }
     }
-    private readonly AndroidJavaObject _appWallPlugin;
+    private readonly AndroidJavaObject _nativePlugin;
 
 }

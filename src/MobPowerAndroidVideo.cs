@@ -8,7 +8,7 @@ public class MobPowerAndroidVideo {
             if (Application.platform != RuntimePlatform.Android)
                 return;
             // orientation, isFullSreen and isSilent are passed as integers, not bools.
-            _appWallPlugin = new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.MPRewardVoide", adUnitId, orientation, isFullSreen, isSilent);
+            _videoPlugin = new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.MPRewardVoide", adUnitId, orientation, isFullSreen, isSilent);
         }
         catch (Exception ex)
         {
@@ -26,7 +26,7 @@ public class MobPowerAndroidVideo {
         {
             // There is no platform check here. Off Android the null plugin throws, and the
             // exception is only logged.
-            _appWallPlugin.Call("loadRewardView");
+            _videoPlugin.Call("loadRewardView");
         }
         catch (Exception ex)
         {
@@ -45,7 +45,7 @@ public class MobPowerAndroidVideo {
             if (Application.platform != RuntimePlatform.Android)
                 return;
             // adUnitId is ignored. Only rewardId and userid reach Java.
-            _appWallPlugin.Call("showRewardView", rewardId, userid);
+            _videoPlugin.Call("showRewardView", rewardId, userid);
         }
         catch (Exception ex)
         {
@@ -60,7 +60,7 @@ public class MobPowerAndroidVideo {
             if (Application.platform != RuntimePlatform.Android)
                 return false;
             // Returns false off Android or when the Java call throws.
-            return _appWallPlugin.Call<bool>("isReady");
+            return _videoPlugin.Call<bool>("isReady");
         }
         catch (Exception ex)
         {
@@ -68,5 +68,5 @@ public class MobPowerAndroidVideo {
         }
         return false;
     }
-    private readonly AndroidJavaObject _appWallPlugin;
+    private readonly AndroidJavaObject _videoPlugin;
 }
